@@ -33,7 +33,7 @@ public class startthelevel : MonoBehaviour
    
     void Update()
     { 
-        levelname = PlayerPrefs.GetString("LevelType");
+        levelname = PlayerPrefs.GetString("levelname");
     }
 
     public void OnClick()
