@@ -96,6 +96,7 @@ public static class Scenes
         startthelevel start = (startthelevel)Make("startbutton", typeof(startthelevel), typeof(Button), typeof(AudioSource));
         start.camerazoom = camera;
         start.anim = camera.GetComponent<Animator>();
+        start.zoom = (AudioSource)Make("zoom", typeof(AudioSource));
         Component gameOver = Make("GameOverMenu", gameOvers[level], typeof(AudioSource));
         Set(gameOver, "levelselection", Make("GameOverPanel", typeof(Animator)).gameObject);
         Set(gameOver, "Player", ball);

@@ -12,7 +12,7 @@ public class LevelTests
         PlayerPrefs.SetString("levelname", "square");
         Assert.False(Play.Get<Animator>("maincamera").enabled);
         string output = Play.Output(() => Play.Do("click startbutton", "wait 0.02"));
-        Assert.Contains("sound: startbutton", output);
+        Assert.Contains("sound: zoom", output);
         Assert.True(Play.Get<Animator>("maincamera").enabled);
         Assert.Null(Play.Object("mainmenu"));
         Assert.True(Play.Get<startthelevel>("startbutton").gameintro);

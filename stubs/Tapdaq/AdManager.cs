@@ -12,19 +12,16 @@ namespace Tapdaq
 
     public enum TDBannerPosition
     {
-        TOP,
-        BOTTOM
+        TOP
     }
 
     public class TDAdEvent
     {
         public string adType;
-        public string tag;
 
-        public TDAdEvent(string adType, string tag)
+        public TDAdEvent(string adType)
         {
             this.adType = adType;
-            this.tag = tag;
         }
     }
 
@@ -64,7 +61,7 @@ namespace Tapdaq
         {
             loaded.Add(adType + ":" + tag);
             Console.WriteLine("ads: " + adType + " loaded (" + tag + ")");
-            TDCallbacks.Available(new TDAdEvent(adType, tag));
+            TDCallbacks.Available(new TDAdEvent(adType));
         }
 
         static void Show(string adType, string tag)

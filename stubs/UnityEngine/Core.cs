@@ -18,11 +18,10 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
-    /// <summary>Answers what the host fed for this frame (Engine.PressMouse, ReleaseKey, SetAxis).</summary>
+    /// <summary>Answers what the host fed for this frame (Engine.PressMouse, ReleaseKey); no axis is fed.</summary>
     public static class Input
     {
         public static bool GetMouseButtonDown(int button)
@@ -37,7 +36,7 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName)
         {
-            return Engine.axes.TryGetValue(axisName, out float value) ? value : 0f;
+            return 0f;
         }
     }
 
@@ -149,12 +148,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        static readonly System.Random generator = new System.Random();
 
         /// <summary>A whole number from min up to, not including, max.</summary>
         public static int Range(int min, int max)

@@ -21,7 +21,6 @@ namespace UnityEngine
         internal static int activeScene = -1;
         internal static readonly HashSet<int> mouseDown = new HashSet<int>();
         internal static readonly HashSet<KeyCode> keyUp = new HashSet<KeyCode>();
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         /// <summary>Adds a scene to the build, in order, or replaces the one of that name.</summary>
         public static void RegisterScene(string name, Action build)
@@ -98,11 +97,6 @@ namespace UnityEngine
             keyUp.Add(key);
         }
 
-        public static void SetAxis(string axisName, float value)
-        {
-            axes[axisName] = value;
-        }
-
         /// <summary>One frame: Start on the scripts that have not started, Update on every active,
         /// enabled script, then the coroutines whose wait is over.</summary>
         public static void Step(float seconds)
@@ -163,7 +157,6 @@ namespace UnityEngine
             coroutines.Clear();
             mouseDown.Clear();
             keyUp.Clear();
-            axes.Clear();
             pendingScene = -1;
             activeScene = -1;
             clock = 0;

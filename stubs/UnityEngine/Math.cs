@@ -92,11 +92,9 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Rotations play no part here; the scripts only pass the identity.</summary>
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
         public float w;
 
         public static Quaternion identity { get { return new Quaternion { w = 1f }; } }

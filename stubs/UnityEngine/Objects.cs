@@ -57,11 +57,6 @@ namespace UnityEngine
             Component component = target as Component;
             (component != null ? component.gameObject : (GameObject)target).keptOnLoad = true;
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public sealed class GameObject : Object
@@ -90,15 +85,9 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
-        public bool activeSelf { get { return active; } }
-
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T();
-            component.gameObject = this;
-            components.Add(component);
-            Engine.Added(component);
-            return component;
+            return (T)AddComponent(typeof(T));
         }
 
         public Component AddComponent(Type type)
@@ -167,8 +156,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
 
         public Transform transform { get { return gameObject.transform; } }
-
-        public string tag { get { return gameObject.tag; } }
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
