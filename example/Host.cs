@@ -12,7 +12,7 @@ public static class Host
 {
     public const float Frame = 1f / 60f;
 
-    public const string Help = "commands: click NAME, tap, key escape, wait SECONDS, enter TAG [NAME], stay TAG, show, prefs, load NAME, quit";
+    public const string Help = "commands: click NAME, tap, key escape, wait SECONDS, enter TAG [NAME], stay TAG, video watch|close, show, prefs, load NAME, quit";
 
     /// <summary>Loads a level's scene and runs its first frame.</summary>
     public static void Load(string level)
@@ -49,6 +49,9 @@ public static class Host
                 break;
             case "stay":
                 Touch(argument, "OnTriggerStay2D");
+                break;
+            case "video" when argument == "watch" || argument == "close":
+                Tapdaq.AdManager.EndRewardVideo(argument == "watch");
                 break;
             case "show":
                 Show();

@@ -251,7 +251,7 @@ void Start()
 
 
 		}
-		else if(Input.GetMouseButtonDown (0) && inside == true && gamestart == true && canClick == true) {
+		else if(Input.GetMouseButtonDown (0) && inside == true && gamestart == true && canClick == true && gameover == false) {
 			MoveLeft.Play ();
 			maincamera.GetComponent<CompleteCameraControllerTriangle> ().shake = true;
 			MMVibrationManager.Haptic (HapticTypes.LightImpact);
@@ -309,6 +309,7 @@ void Start()
 				MMVibrationManager.Haptic (HapticTypes.HeavyImpact);
 				r2b2.GetComponent<TrailRenderer> ().enabled = false;
 				r2b2.GetComponent<SpriteRenderer> ().enabled = false;
+				r2b2.GetComponent<CircleCollider2D> ().enabled = false;
 
 				GameOver ();
 
@@ -321,7 +322,7 @@ void Start()
 				// trigger again while the ball is still passing through it. The coroutine turns it
 				// back on.
 				r2b2.GetComponent<CircleCollider2D> ().enabled = false;
-				StartCoroutine (green (0.5f));
+				StartCoroutine (yellow (0.5f));
 				boltCounter = 0;
 
 
@@ -330,7 +331,7 @@ void Start()
 				MMVibrationManager.Haptic (HapticTypes.MediumImpact);
 				bolt [1].GetComponent<SpriteRenderer> ().material = boltOff;
 				r2b2.GetComponent<CircleCollider2D> ().enabled = false;
-				StartCoroutine (green (0.5f));
+				StartCoroutine (yellow (0.5f));
 				boltCounter = 1;
 
 			} else if (boltCounter == 3) {
@@ -338,7 +339,7 @@ void Start()
 				MMVibrationManager.Haptic (HapticTypes.MediumImpact);
 				bolt [0].GetComponent<SpriteRenderer> ().material = boltOff;
 				r2b2.GetComponent<CircleCollider2D> ().enabled = false;
-				StartCoroutine (green (0.5f));
+				StartCoroutine (yellow (0.5f));
 				boltCounter = 2;
 
 
@@ -466,8 +467,7 @@ void Start()
 		jsscript.normalTime ("forward");
 	}
 	IEnumerator green (float time){
-		// This adds to the colour-hit counters every time it is called. It is also called when a
-		// shield is lost to a mismatched hit, so those hits are counted here as well.
+		// This adds to the colour-hit counters every time it is called, so only a green gate calls it.
 		colourshitnew = colourshitnew + 1;
 		greenhit = greenhit + 1;
 		yield return new WaitForSeconds (time);

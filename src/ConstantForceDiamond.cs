@@ -210,8 +210,7 @@ public class ConstantForceDiamond : MonoBehaviour
             line.GetComponent<SpriteRenderer>().material = ballTexture;
             ScoreText.material = ballTexture;
         }
-        // Tapping jumps between tracks. Outside to inside is blocked after game over, but inside
-        // to outside is not checked against gameover.
+        // Tapping jumps between tracks. Both ways are blocked after game over.
         if (Input.GetMouseButtonDown(0) && outside && gamestart && canClick && !gameover)
         {
             MoveRight.Play();
@@ -226,7 +225,7 @@ public class ConstantForceDiamond : MonoBehaviour
             // it does not move.
             r2b2.transform.position = new Vector2(transform.position.x + jumpforceX, transform.position.y + jumpforceY);
         }
-        else if (Input.GetMouseButtonDown(0) && inside && gamestart && canClick)
+        else if (Input.GetMouseButtonDown(0) && inside && gamestart && canClick && !gameover)
         {
             MoveLeft.Play();
             maincamera.GetComponent<CompleteCameraControllerTriangle>().shake = true;
@@ -300,6 +299,7 @@ public class ConstantForceDiamond : MonoBehaviour
                 MMVibrationManager.Haptic(HapticTypes.HeavyImpact);
                 r2b2.GetComponent<TrailRenderer>().enabled = false;
                 r2b2.GetComponent<SpriteRenderer>().enabled = false;
+                r2b2.GetComponent<CircleCollider2D>().enabled = false;
                 GameOver();
             }
             else if (boltCounter == 1)
@@ -307,10 +307,8 @@ public class ConstantForceDiamond : MonoBehaviour
                 audiohit.Play();
                 MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[2].GetComponent<SpriteRenderer>().material = boltOff;
-                // green() also bumps colourshitnew and greenhit. A shielded wrong-colour hit is
-                // therefore counted as a green hit in the saved statistics.
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(0.5f));
+                StartCoroutine(yellow(0.5f));
                 boltCounter = 0;
             }
             else if (boltCounter == 2)
@@ -319,7 +317,7 @@ public class ConstantForceDiamond : MonoBehaviour
                 MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[1].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(0.5f));
+                StartCoroutine(yellow(0.5f));
                 boltCounter = 1;
             }
             else if (boltCounter == 3)
@@ -328,7 +326,7 @@ public class ConstantForceDiamond : MonoBehaviour
                 MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[0].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(0.5f));
+                StartCoroutine(yellow(0.5f));
                 boltCounter = 2;
             }
         }

@@ -281,7 +281,7 @@ public class ConstantForceHexagon : MonoBehaviour {
 
 
 
-        } else if (Input.GetMouseButtonDown(0) && inside == true && gamestart == true && canClick == true)
+        } else if (Input.GetMouseButtonDown(0) && inside == true && gamestart == true && canClick == true && gameover == false)
         {
             MoveLeft.Play();
            
@@ -369,6 +369,7 @@ public class ConstantForceHexagon : MonoBehaviour {
                 MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.HeavyImpact);
                 r2b2.GetComponent<TrailRenderer>().enabled = false;
                 r2b2.GetComponent<SpriteRenderer>().enabled = false;
+                r2b2.GetComponent<CircleCollider2D>().enabled = false;
 
                 GameOver();
 
@@ -378,11 +379,9 @@ public class ConstantForceHexagon : MonoBehaviour {
                 MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.MediumImpact);
                 bolt[2].GetComponent<SpriteRenderer>().material = boltOff;
                 // The collider is turned off briefly so the same gate cannot hit again while the
-                // ball is still overlapping it; green() turns it back on after the delay.
+                // ball is still overlapping it; yellow() turns it back on after the delay.
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                // green() also adds to colourshitnew and greenhit, so losing a shield is counted
-                // in the saved green and colour-hit totals as well.
-                StartCoroutine(green(.5f));
+                StartCoroutine(yellow(.5f));
                 
                 boltCounter = 0;
 
@@ -392,7 +391,7 @@ public class ConstantForceHexagon : MonoBehaviour {
                 MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.MediumImpact);
                 bolt[1].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(.5f));
+                StartCoroutine(yellow(.5f));
                 boltCounter = 1;
 
             } else if (boltCounter == 3) {
@@ -401,7 +400,7 @@ public class ConstantForceHexagon : MonoBehaviour {
                 MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.MediumImpact);
                 bolt[0].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false; ;
-                StartCoroutine(green(.5f));
+                StartCoroutine(yellow(.5f));
                 boltCounter = 2;
             }
 

@@ -246,7 +246,7 @@ public class ConstantForceLine : MonoBehaviour
             // direction of the offset come from OnTriggerStay2D.
             r2b2.transform.position = new Vector2(transform.position.x + jumpforceX, transform.position.y + jumpforceY);
         }
-        else if(Input.GetMouseButtonDown(0) && inside == true && gamestart == true)
+        else if(Input.GetMouseButtonDown(0) && inside == true && gamestart == true && gameover == false)
         {
             MoveLeft.Play();
            maincamera.GetComponent<CompleteCameraController>().shake = true;
@@ -304,6 +304,7 @@ public class ConstantForceLine : MonoBehaviour
                 MMVibrationManager.Haptic(HapticTypes.HeavyImpact);
                 r2b2.GetComponent<TrailRenderer>().enabled = false;
                 r2b2.GetComponent<SpriteRenderer>().enabled = false;
+                r2b2.GetComponent<CircleCollider2D>().enabled = false;
                 Debug.Log("I should now die");
                 GameOver();
             }
@@ -316,7 +317,7 @@ public class ConstantForceLine : MonoBehaviour
                 // The ball's collider is off for 0.5 s so a single obstacle cannot trigger again
                 // while the ball is still overlapping it.
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(0.5f));
+                StartCoroutine(yellow(0.5f));
                 boltCounter = 0;
             }
 
@@ -326,7 +327,7 @@ public class ConstantForceLine : MonoBehaviour
                 MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[1].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(0.5f));
+                StartCoroutine(yellow(0.5f));
                 boltCounter = 1;
             }
 
@@ -336,7 +337,7 @@ public class ConstantForceLine : MonoBehaviour
                 MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[0].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(0.5f));
+                StartCoroutine(yellow(0.5f));
                 boltCounter = 2;
             }
         }
@@ -493,8 +494,7 @@ public class ConstantForceLine : MonoBehaviour
 
     IEnumerator green(float time)
     {
-        // These counters go up when the coroutine starts. That happens on every call, including
-        // the shield-loss calls from mismatches.
+        // These counters go up when the coroutine starts, on every green gate.
         colourshitnew = colourshitnew + 1;
         greenhit = greenhit + 1;
         yield return new WaitForSeconds(time);

@@ -31,12 +31,38 @@ public class ShowRewardVideoTriangle : MonoBehaviour
         btn.onClick.AddListener(OnClick);
     }
 
+    /// <summary>
+    /// The reward handler is attached only while the offer is shown, as InitialiseBanner does with
+    /// its ad callbacks.
+    /// </summary>
+    void OnEnable()
+    {
+        TDCallbacks.RewardVideoValidated += OnRewardVideoValidated;
+    }
+
+    void OnDisable()
+    {
+        TDCallbacks.RewardVideoValidated -= OnRewardVideoValidated;
+    }
+
     public void OnClick()
     {
         if (AdManager.IsRewardedVideoReady(rTag))
         {
             AdManager.ShowRewardVideo(rTag);
-            // The count is doubled right after the show request, for example 7 laps becomes 14.
+        }
+
+
+    }
+
+    /// <summary>
+    /// The SDK reports a rewarded video watched to its end here; one closed early brings no reward.
+    /// </summary>
+    void OnRewardVideoValidated(TDVideoReward reward)
+    {
+        if (reward.RewardValid)
+        {
+            // The count is doubled once the video has been watched, for example 7 laps becomes 14.
             newlaps = laps * 2;
             LapAmount.text = "Laps : " + newlaps;
             if (newlaps > highestscoreever)
@@ -48,13 +74,11 @@ public class ShowRewardVideoTriangle : MonoBehaviour
                 PlayerPrefs.SetInt("TriangleBest", newlaps);
             }
         }
-
-
     }
 
     public void Update()
     {
-        // This is copied every frame so a click doubles the current count.
+        // This is copied every frame so a watched video doubles the current count.
         laps = player.GetComponent<constantforcetriangle>().laps;
     }
 }

@@ -53,6 +53,9 @@ public class StatsCountController : MonoBehaviour
     public int hexagongamesplayed;
     public int hexagontotal;
 
+    public int curvegamesplayed;
+    public int curvetotal;
+
 
     public int totalscore;
     public int totalGamesPlayed;
@@ -87,6 +90,9 @@ public class StatsCountController : MonoBehaviour
         hexagontotal = PlayerPrefs.GetInt("HexagonTotal");
         hexagongamesplayed = PlayerPrefs.GetInt("HexagonGamesPlayed");
 
+        curvetotal = PlayerPrefs.GetInt("CurveTotal");
+        curvegamesplayed = PlayerPrefs.GetInt("CurveGamesPlayed");
+
         jumpstotal = PlayerPrefs.GetInt("totaljumps");
 
         jumptext.text = jumpstotal + "";
@@ -94,14 +100,13 @@ public class StatsCountController : MonoBehaviour
 
 
        
-            // Only the circle count guards the sums; with no circle games the totals stay 0 even
-            // if other modes were played. Inside, totalGamesPlayed is at least 1, so the division
-            // cannot be by zero.
-            if (circlegamesplayed > 0)
+            // The sums run once any level has been played. Inside, totalGamesPlayed is at least 1,
+            // so the division cannot be by zero.
+            if (circlegamesplayed + diamondgamesplayed + linegamesplayed + squaregamesplayed + trianglegamesplayed + hexagongamesplayed + curvegamesplayed > 0)
             {
                
-                   totalscore = cicletotalscore + diamondtotalscore + linetotalscore + squaretotal + triangletotal + hexagontotal;
-                   totalGamesPlayed = circlegamesplayed + diamondgamesplayed + linegamesplayed + squaregamesplayed + trianglegamesplayed + hexagongamesplayed;
+                   totalscore = cicletotalscore + diamondtotalscore + linetotalscore + squaretotal + triangletotal + hexagontotal + curvetotal;
+                   totalGamesPlayed = circlegamesplayed + diamondgamesplayed + linegamesplayed + squaregamesplayed + trianglegamesplayed + hexagongamesplayed + curvegamesplayed;
                    // Integer division truncates: 25 points over 4 games gives 6.
                    totalaverage = totalscore / totalGamesPlayed;
 

@@ -329,6 +329,7 @@ public class constantForceScript : MonoBehaviour
                     MMVibrationManager.Haptic(HapticTypes.HeavyImpact);
                     r2b2.GetComponent<TrailRenderer>().enabled = false;
                     r2b2.GetComponent<SpriteRenderer>().enabled = false;
+                    r2b2.GetComponent<CircleCollider2D>().enabled = false;
                     this.GameOver();
                   
                 }
@@ -341,9 +342,7 @@ public class constantForceScript : MonoBehaviour
                     // The collider is disabled so the same gate cannot trigger again while the
                     // ball is still inside it; the coroutine turns it back on after half a second.
                     r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                    // green() also adds one to the green and colour hit counts, so losing a shield
-                    // is recorded in those statistics too.
-                    StartCoroutine(green(0.5f));
+                    StartCoroutine(yellow(0.5f));
                     boltCounter = 0;
 
 
@@ -355,7 +354,7 @@ public class constantForceScript : MonoBehaviour
                     MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                     bolt[1].GetComponent<SpriteRenderer>().material = boltOff;
                     r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                    StartCoroutine(green(0.5f));
+                    StartCoroutine(yellow(0.5f));
 
                     boltCounter = 1;
 
@@ -367,7 +366,7 @@ public class constantForceScript : MonoBehaviour
                     MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                     bolt[0].GetComponent<SpriteRenderer>().material = boltOff;
                     r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                    StartCoroutine(green(0.5f));
+                    StartCoroutine(yellow(0.5f));
                     boltCounter = 2;
 
                 }
@@ -601,7 +600,8 @@ public class constantForceScript : MonoBehaviour
 
     }
     /// <summary>
-    /// Re-enables the collider after a yellow reversal so the gate just passed is not hit again.
+    /// Re-enables the collider after a yellow reversal or a lost shield so the gate just passed is
+    /// not hit again.
     /// </summary>
     IEnumerator yellow(float time)
     {

@@ -207,7 +207,7 @@ public class constantForceSquare : MonoBehaviour
 
 
 		}
-		else if (Input.GetMouseButtonDown(0) && inside == true && gamestart == true && canClick == true)
+		else if (Input.GetMouseButtonDown(0) && inside == true && gamestart == true && canClick == true && gameover == false)
 		{
 			MoveLeft.Play();
 			maincamera.GetComponent<CompleteCameraControllerTriangle>().shake = true;
@@ -291,6 +291,7 @@ public class constantForceSquare : MonoBehaviour
 				MMVibrationManager.Haptic(HapticTypes.HeavyImpact);
 				r2b2.GetComponent<TrailRenderer>().enabled = false;
 				r2b2.GetComponent<SpriteRenderer>().enabled = false;
+				r2b2.GetComponent<CircleCollider2D>().enabled = false;
 
 				GameOver();
 			}
@@ -307,10 +308,10 @@ public class constantForceSquare : MonoBehaviour
 				bolt[2].GetComponent<SpriteRenderer>().material = boltOff;
 
 				// The ball's collider is off for 0.5 seconds so the same obstacle cannot trigger
-				// again while the ball is still inside it. The green coroutine turns it back on.
+				// again while the ball is still inside it. The yellow coroutine turns it back on.
 				r2b2.GetComponent<CircleCollider2D>().enabled = false;
 
-				StartCoroutine(green(0.5f));
+				StartCoroutine(yellow(0.5f));
 
 				boltCounter = 0;
 
@@ -322,7 +323,7 @@ public class constantForceSquare : MonoBehaviour
 				bolt[1].GetComponent<SpriteRenderer>().material = boltOff;
 
 				r2b2.GetComponent<CircleCollider2D>().enabled = false;
-				StartCoroutine(green(0.5f));
+				StartCoroutine(yellow(0.5f));
 
 				boltCounter = 1;
 
@@ -336,7 +337,7 @@ public class constantForceSquare : MonoBehaviour
 				bolt[0].GetComponent<SpriteRenderer>().material = boltOff;
 
 				r2b2.GetComponent<CircleCollider2D>().enabled = false;
-				StartCoroutine(green(0.5f));
+				StartCoroutine(yellow(0.5f));
 
 				boltCounter = 2;
 
@@ -514,7 +515,7 @@ public class constantForceSquare : MonoBehaviour
 		jsscript.normalTime("forward");
 	}
 	/// <summary>
-	/// This also counts a colour hit, so shield losses that call it are included in the statistics.
+	/// This also counts a colour hit, so only a green gate calls it.
 	/// </summary>
 	IEnumerator green(float time)
 	{

@@ -342,7 +342,7 @@ public class constantforcetriangle : MonoBehaviour
             linetimer.GetComponent<SpriteRenderer>().material = ballTexture;
         }
         // A tap from the outside lane jumps by (jumpforceX, jumpforceY) and switches to the inside
-        // waypoints. The inside-to-outside branch below does not check gameover.
+        // waypoints. Neither branch moves the ball after game over.
         if (Input.GetMouseButtonDown(0) && outside == true && gamestart == true && canClick == true && gameover == false)
         {
             MoveRight.Play();
@@ -358,7 +358,7 @@ public class constantforcetriangle : MonoBehaviour
             // example, on a "left" side the ball moves 0.5 to the right.
             r2b2.transform.position = new Vector2(transform.position.x + jumpforceX, transform.position.y + jumpforceY);
         }
-        else if (Input.GetMouseButtonDown(0) && inside == true && gamestart == true && canClick == true)
+        else if (Input.GetMouseButtonDown(0) && inside == true && gamestart == true && canClick == true && gameover == false)
         {
             MoveLeft.Play();
             maincamera.GetComponent<CompleteCameraControllerTriangle>().shake = true;
@@ -430,6 +430,7 @@ public class constantforcetriangle : MonoBehaviour
                 MMVibrationManager.Haptic(HapticTypes.HeavyImpact);
                 r2b2.GetComponent<TrailRenderer>().enabled = false;
                 r2b2.GetComponent<SpriteRenderer>().enabled = false;
+                r2b2.GetComponent<CircleCollider2D>().enabled = false;
                 GameOver();
             }
             else if (boltCounter == 1)
@@ -439,9 +440,9 @@ public class constantforcetriangle : MonoBehaviour
 
                 bolt[2].GetComponent<SpriteRenderer>().material = boltOff;
                 // The collider is turned off for half a second after a hit so the same gate cannot
-                // trigger twice; green() turns it back on.
+                // trigger twice; yellow() turns it back on.
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(.5f));
+                StartCoroutine(yellow(.5f));
                 boltCounter = 0;
             }
             else if (boltCounter == 2)
@@ -451,7 +452,7 @@ public class constantforcetriangle : MonoBehaviour
 
                 bolt[1].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(.5f));
+                StartCoroutine(yellow(.5f));
                 boltCounter = 1;
             }
             else if (boltCounter == 3)
@@ -461,7 +462,7 @@ public class constantforcetriangle : MonoBehaviour
 
                 bolt[0].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
-                StartCoroutine(green(.5f));
+                StartCoroutine(yellow(.5f));
                 boltCounter = 2;
             }
         }
@@ -595,8 +596,7 @@ public class constantforcetriangle : MonoBehaviour
         jsscript.normalTime("forward");
     }
     /// <summary>
-    /// Green counters are also bumped here, so a shield lost to a wrong gate (which also starts
-    /// green()) counts as a green hit.
+    /// Green counters are also bumped here, so only a green gate starts it.
     /// </summary>
     IEnumerator green(float time)
     {

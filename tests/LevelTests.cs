@@ -184,11 +184,12 @@ public class LevelTests
         Assert.Equal(1, Play.Player.score);
         Assert.Equal(speed + mover.lapSpeedUp, mover.speed);
 
-        Play.Do("enter Finish nothing");
+        Play.Do("tap", "enter Finish nothing", "wait 0.1", "tap");
         Assert.True(Play.Player.gameover);
+        Assert.Same(mover.insideWaypoints, Play.Field<Transform[]>(mover, "waypoints"));
         Assert.Equal(1, PlayerPrefs.GetInt(totalKey));
         Assert.Equal(15, PlayerPrefs.GetInt("myjoltz"));
-        Assert.Equal(2, PlayerPrefs.GetInt("totaljumps"));
+        Assert.Equal(3, PlayerPrefs.GetInt("totaljumps"));
     }
 
     [Fact]
@@ -253,7 +254,9 @@ public class LevelTests
         Play.Level(level);
         Play.Start();
         Assert.NotNull(Play.Object("activeSpikes"));
-        Play.Do("enter Finish nothing", "wait 0.02");
+        string output = Play.Output(() => Play.Do("enter Finish nothing", "enter lap", "enter Finish nothing", "wait 0.02"));
+        Assert.Single(output.Split('\n'), line => line.Contains("audiodeath"));
+        Assert.Equal(0, Play.Player.score);
         Assert.Equal("GameOverAnimationIn", Play.Get<Animator>("GameOverPanel").currentState);
         Assert.Equal(0f, Time.timeScale);
         Assert.Null(Play.Object("Level"));
@@ -269,7 +272,7 @@ public class LevelTests
     [InlineData("hexagon", "HexagonBest")]
     [InlineData("line", "LineBest")]
     [InlineData("curve", "CurveBest")]
-    public void Double_laps_after_a_rewarded_video_raise_the_best_and_the_record(string level, string bestKey)
+    public void Double_laps_after_a_watched_rewarded_video_raise_the_best_and_the_record(string level, string bestKey)
     {
         Play.Level(level, ("highestscoreever", 3));
         Play.Start();
@@ -277,6 +280,9 @@ public class LevelTests
         Assert.Equal(2, PlayerPrefs.GetInt(bestKey));
         string output = Play.Output(() => Play.Do("click DoubleLaps"));
         Assert.Contains("REWARD_AD shown", output);
+        Assert.Equal("Laps : 2", Play.Text("LapAmount"));
+        Assert.Equal(2, PlayerPrefs.GetInt(bestKey));
+        Play.Do("video watch");
         Assert.Equal("Laps : 4", Play.Text("LapAmount"));
         Assert.Equal(4, PlayerPrefs.GetInt(bestKey));
         Assert.Equal(4, PlayerPrefs.GetInt("highestscoreever"));

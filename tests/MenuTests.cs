@@ -61,6 +61,10 @@ public class MenuTests
         Assert.Equal("42", Play.Text("jumptext"));
         Assert.Equal("12", Play.Text("colourshittext"));
         Assert.Equal(new Color(0.972f, 0.086f, 0.882f), Play.Get<Text>("favouritecolourtext").color);
+
+        Play.Level("curve", ("CurveTotal", 5), ("CurveGamesPlayed", 2));
+        Assert.Equal("5", Play.Text("totalscoretext"));
+        Assert.Equal("2", Play.Text("gamesplayed"));
     }
 
     [Fact]

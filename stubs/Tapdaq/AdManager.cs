@@ -1,5 +1,6 @@
 // Stand-in for the Tapdaq ad SDK (not its code): no network and no ads. Loading an ad marks it
-// loaded and raises AdAvailable; showing one prints it, and a shown video is used up.
+// loaded and raises AdAvailable; showing one prints it, and a shown video is used up. A shown
+// rewarded video plays until the host ends it: watched to its end, it raises RewardVideoValidated.
 using System;
 using System.Collections.Generic;
 
@@ -25,10 +26,21 @@ namespace Tapdaq
         }
     }
 
+    public class TDVideoReward
+    {
+        public bool RewardValid;
+
+        public TDVideoReward(bool rewardValid)
+        {
+            RewardValid = rewardValid;
+        }
+    }
+
     public static class TDCallbacks
     {
         public static event Action TapdaqConfigLoaded;
         public static event Action<TDAdEvent> AdAvailable;
+        public static event Action<TDVideoReward> RewardVideoValidated;
 
         internal static void ConfigLoaded()
         {
@@ -39,15 +51,22 @@ namespace Tapdaq
         {
             AdAvailable?.Invoke(e);
         }
+
+        internal static void Validated(TDVideoReward reward)
+        {
+            RewardVideoValidated?.Invoke(reward);
+        }
     }
 
     public static class AdManager
     {
         static readonly HashSet<string> loaded = new HashSet<string>();
+        static string playingReward;
 
         internal static void Reset()
         {
             loaded.Clear();
+            playingReward = null;
         }
 
         /// <summary>The configuration "arrives" at once.</summary>
@@ -64,9 +83,11 @@ namespace Tapdaq
             TDCallbacks.Available(new TDAdEvent(adType));
         }
 
-        static void Show(string adType, string tag)
+        static bool Show(string adType, string tag)
         {
-            Console.WriteLine(loaded.Remove(adType + ":" + tag) ? "ads: " + adType + " shown (" + tag + ")" : "ads: no " + adType + " ready (" + tag + ")");
+            bool shown = loaded.Remove(adType + ":" + tag);
+            Console.WriteLine(shown ? "ads: " + adType + " shown (" + tag + ")" : "ads: no " + adType + " ready (" + tag + ")");
+            return shown;
         }
 
         public static void LoadVideo(string tag)
@@ -106,7 +127,27 @@ namespace Tapdaq
 
         public static void ShowRewardVideo(string tag)
         {
-            Show("REWARD_AD", tag);
+            if (Show("REWARD_AD", tag))
+            {
+                playingReward = tag;
+            }
+        }
+
+        /// <summary>The host's part: the player watches the playing rewarded video to its end, or
+        /// closes it early.</summary>
+        public static void EndRewardVideo(bool watched)
+        {
+            if (playingReward == null)
+            {
+                Console.WriteLine("ads: no rewarded video is playing");
+                return;
+            }
+            Console.WriteLine("ads: REWARD_AD " + (watched ? "watched" : "closed early") + " (" + playingReward + ")");
+            playingReward = null;
+            if (watched)
+            {
+                TDCallbacks.Validated(new TDVideoReward(true));
+            }
         }
 
         public static void ShowBanner(TDBannerPosition position)
