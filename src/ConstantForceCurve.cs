@@ -43,7 +43,7 @@ public class ConstantForceCurve : MonoBehaviour {
 	public int boltCounter;
 	public GameObject activeSpikes;
 	public int laps;
-	WaypointMover jsscript;
+	WaypointMover waypointMover;
 	bool inside;
 	bool outside;
 	public float jumpforceY;
@@ -144,7 +144,7 @@ void Start()
 			inside = false;
 
 
-		jsscript = (WaypointMover)gameObject.GetComponent("WaypointMover");
+		waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
 
 
 
@@ -161,7 +161,7 @@ void Start()
 
 			middleOfTheCircle = new Vector2 (0f, -0f);
 			score = 0;
-			jsscript.enabled = false;
+			waypointMover.enabled = false;
 
 
 		glowside1anim = glowside.GetComponent<Animator>();
@@ -174,7 +174,7 @@ void Start()
 
 		if (startbutton.GetComponent<startthelevel> ().gameintro == true) {
 			backgroundmusic.Stop ();
-			StartCoroutine (FinsihingIntro ());
+			StartCoroutine (FinishingIntro ());
 
 			gameoverCanvas.SetActive (true);
 			cirlceCanvas.SetActive (true);
@@ -192,7 +192,7 @@ void Start()
 			// made during the start transition.
 			StartCoroutine (preventspamming ());
 
-			jsscript.enabled = true;
+			waypointMover.enabled = true;
 
 			r2b2.GetComponent<TrailRenderer> ().material = ballTexture;
 
@@ -246,7 +246,7 @@ void Start()
 			totaljumps = totaljumps + 1;
 			outside = false;
 			inside = true;
-			jsscript.changeTheWaypoints ("");
+			waypointMover.changeTheWaypoints ("");
 			r2b2.transform.position = new Vector2 (this.transform.position.x + jumpforceX, this.transform.position.y + jumpforceY);
 
 
@@ -259,7 +259,7 @@ void Start()
 			r2b2.transform.position = new Vector2 (this.transform.position.x - jumpforceX, this.transform.position.y - jumpforceY);
 			outside = true;
 			inside = false;
-			jsscript.changeTheWaypointsBack ("back");
+			waypointMover.changeTheWaypointsBack ("back");
 		}
 			
 		}
@@ -285,7 +285,7 @@ void Start()
 			jumpforceY = -0.32f;
 		}
 	}
-		IEnumerator FinsihingIntro(){
+		IEnumerator FinishingIntro(){
 		yield return new WaitForSeconds (0.4f);
 		gamestart = true;
 		maincamera.GetComponent<CompleteCameraControllerTriangle> ().enabled = true;
@@ -352,7 +352,7 @@ void Start()
 			// is.
 			if(score<12){
 				
-				jsscript.LapIncrease ("New Lap");
+				waypointMover.LapIncrease ("New Lap");
 			}
 
 			score = score + 1;
@@ -380,7 +380,7 @@ void Start()
 			yellowhit = yellowhit + 1;
 			// Yellow reverses the ball's travel direction. Its collider is briefly turned off so
 			// the reversed ball does not hit the same obstacle again straight away.
-			jsscript.ReverseDirection ();
+			waypointMover.ReverseDirection ();
 			r2b2.GetComponent<CircleCollider2D> ().enabled = false;
 			StartCoroutine (yellow (0.5f));
 		}
@@ -461,10 +461,10 @@ void Start()
 		r2b2.GetComponent<CircleCollider2D> ().enabled = true;
 	}
 	IEnumerator purple (float time){
-		jsscript.slowDownTime ("back");
+		waypointMover.slowDownTime ("back");
 		yield return new WaitForSeconds (time);
 		JoltzSoundTrack.GetComponent<AudioSource> ().pitch = 1f;
-		jsscript.normalTime ("forward");
+		waypointMover.normalTime ("forward");
 	}
 	IEnumerator green (float time){
 		// This adds to the colour-hit counters every time it is called, so only a green gate calls it.

@@ -40,7 +40,7 @@ public class ConstantForceDiamond : MonoBehaviour
     public int boltCounter = 0;
     public GameObject activeSpikes;
     public int laps;
-    WaypointMover jsscript;
+    WaypointMover waypointMover;
     bool inside = false;
     bool outside = false;
     public float jumpforceY;
@@ -130,7 +130,7 @@ public class ConstantForceDiamond : MonoBehaviour
         jumpDirection.x = horizontalInput;
         outside = true;
         inside = false;
-        jsscript = (WaypointMover)gameObject.GetComponent("WaypointMover");
+        waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
         ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
         ScoreText.material = ballTexture;
         ballColor = r2b2.GetComponent<SpriteRenderer>().material.name;
@@ -141,7 +141,7 @@ public class ConstantForceDiamond : MonoBehaviour
         // The centre is fixed at the world origin; spike layouts are also spawned at (0, 0).
         middleOfTheCircle = new Vector2(0, -0);
         score = 0;
-        jsscript.enabled = false;
+        waypointMover.enabled = false;
         glowside1anim = glowside.GetComponent<Animator>();
         glowside2anim = glowside1.GetComponent<Animator>();
         glowside3anim = glowside2.GetComponent<Animator>();
@@ -151,12 +151,12 @@ public class ConstantForceDiamond : MonoBehaviour
     }
     void Update()
     {
-        // While the intro flag stays set, this starts a new FinsihingIntro every frame and stops
+        // While the intro flag stays set, this starts a new FinishingIntro every frame and stops
         // the menu music. gamestart turns true 0.4 s after the first one.
         if (startbutton.GetComponent<startthelevel>().gameintro == true)
         {
             backgroundmusic.Stop();
-            StartCoroutine(FinsihingIntro());
+            StartCoroutine(FinishingIntro());
             gameoverCanvas.SetActive(true);
             cirlceCanvas.SetActive(true);
             r2b2.GetComponent<TrailRenderer>().material = ballTexture;
@@ -168,7 +168,7 @@ public class ConstantForceDiamond : MonoBehaviour
             // Runs every frame while gamestart is true, starting a new coroutine each time. Clicks
             // only become possible 0.35 s after the game starts.
             StartCoroutine(preventspamming());
-            jsscript.enabled = true;
+            waypointMover.enabled = true;
             r2b2.GetComponent<TrailRenderer>().material = ballTexture;
             ScoreText.text = string.Empty + score;
         }
@@ -219,7 +219,7 @@ public class ConstantForceDiamond : MonoBehaviour
             totaljumps = totaljumps + 1;
             outside = false;
             inside = true;
-            jsscript.changeTheWaypoints("");
+            waypointMover.changeTheWaypoints("");
             // The offset comes from the jumpforce values set by OnTriggerStay2D for the side
             // currently being touched. If the ball has touched no side yet, the offsets are 0 and
             // it does not move.
@@ -235,11 +235,11 @@ public class ConstantForceDiamond : MonoBehaviour
             r2b2.transform.position = new Vector2(transform.position.x - jumpforceX, transform.position.y - jumpforceY);
             outside = true;
             inside = false;
-            jsscript.changeTheWaypointsBack("back");
+            waypointMover.changeTheWaypointsBack("back");
         }
 
     }
-    IEnumerator FinsihingIntro()
+    IEnumerator FinishingIntro()
     {
         yield return new WaitForSeconds(0.4f);
         gamestart = true;
@@ -337,7 +337,7 @@ public class ConstantForceDiamond : MonoBehaviour
             // the mover's pace stays as it is.
             if (score < 10)
             {
-                jsscript.LapIncrease("New Lap");
+                waypointMover.LapIncrease("New Lap");
             }
             score = score + 1;
             ScoreText.text = score + string.Empty;
@@ -364,7 +364,7 @@ public class ConstantForceDiamond : MonoBehaviour
             yellowhit = yellowhit + 1;
             r2b2.GetComponent<CircleCollider2D>().enabled = false;
             StartCoroutine(yellow(0.5f));
-            jsscript.ReverseDirection();
+            waypointMover.ReverseDirection();
         }
         else if (col.gameObject.tag == "Finish" && r2b2.GetComponent<SpriteRenderer>().material.name == col.name && col.name == "blue (Instance)")
         {
@@ -450,10 +450,10 @@ public class ConstantForceDiamond : MonoBehaviour
     }
     IEnumerator purple(float time)
     {
-        jsscript.slowDownTime("back");
+        waypointMover.slowDownTime("back");
         yield return new WaitForSeconds(time);
         JoltzSoundTrack.GetComponent<AudioSource>().pitch = 1f;
-        jsscript.normalTime("forward");
+        waypointMover.normalTime("forward");
     }
     IEnumerator green(float time)
     {

@@ -51,7 +51,7 @@ public class ConstantForceHexagon : MonoBehaviour {
     public GameObject activeSpikes;
     public int laps;
 
-    WaypointMover jsscript;
+    WaypointMover waypointMover;
     private bool inside;
     private bool outside;
 
@@ -178,7 +178,7 @@ public class ConstantForceHexagon : MonoBehaviour {
 
         // The movement script stays disabled until gamestart so the ball does not move during the
         // intro.
-        jsscript = (WaypointMover)gameObject.GetComponent("WaypointMover");
+        waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
 
         ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
         ScoreText.material = ballTexture;
@@ -192,7 +192,7 @@ public class ConstantForceHexagon : MonoBehaviour {
         middleOfTheCircle = new Vector2(0, -0);
         score = 0;
 
-        jsscript.enabled = false;
+        waypointMover.enabled = false;
 
         glowside1anim = glowside.GetComponent<Animator>();
         glowside2anim = glowside1.GetComponent<Animator>();
@@ -204,11 +204,11 @@ public class ConstantForceHexagon : MonoBehaviour {
 	void Update () {
 
 
-        // This runs every frame while gameintro is true, so a new FinsihingIntro coroutine starts
+        // This runs every frame while gameintro is true, so a new FinishingIntro coroutine starts
         // each frame; gamestart becomes true 0.4 s after the first one.
         if (startbutton.GetComponent<startthelevel>().gameintro == true) {
             backgroundmusic.Stop();
-            StartCoroutine(FinsihingIntro());
+            StartCoroutine(FinishingIntro());
             gameoverCanvas.SetActive(true);
             cirlceCanvas.SetActive(true);
             r2b2.GetComponent<TrailRenderer>().material = ballTexture;
@@ -221,7 +221,7 @@ public class ConstantForceHexagon : MonoBehaviour {
         // only after the first one ends, 0.35 s later.
         if (gamestart == true) {
             StartCoroutine(preventspamming());
-            jsscript.enabled = true;
+            waypointMover.enabled = true;
             r2b2.GetComponent<TrailRenderer>().material = ballTexture;
             ScoreText.text = string.Empty + score;
         }
@@ -275,7 +275,7 @@ public class ConstantForceHexagon : MonoBehaviour {
                 totaljumps = totaljumps + 1;
                 outside = false;
                 inside = true;
-                jsscript.changeTheWaypoints(string.Empty);
+                waypointMover.changeTheWaypoints(string.Empty);
 
                 r2b2.transform.position = new Vector2(transform.position.x + jumpforceX, transform.position.y + jumpforceY);
 
@@ -293,7 +293,7 @@ public class ConstantForceHexagon : MonoBehaviour {
                 r2b2.transform.position = new Vector2(transform.position.x - jumpforceX, transform.position.y - jumpforceY);
                 outside = true;
                 inside = false;
-                jsscript.changeTheWaypointsBack("back");
+                waypointMover.changeTheWaypointsBack("back");
 
 
         }
@@ -301,7 +301,7 @@ public class ConstantForceHexagon : MonoBehaviour {
         
     }
 
-    IEnumerator FinsihingIntro()
+    IEnumerator FinishingIntro()
 
     {
         
@@ -413,7 +413,7 @@ public class ConstantForceHexagon : MonoBehaviour {
             // Lap speed-ups stop after score reaches 10. Blue gates also raise score, so they can
             // bring this cap forward.
             if (score < 10) {
-                jsscript.LapIncrease("New Lap");
+                waypointMover.LapIncrease("New Lap");
 
             }
 
@@ -458,7 +458,7 @@ public class ConstantForceHexagon : MonoBehaviour {
             yellowhit = yellowhit + 1;
             // Yellow reverses direction and disables the collider for half a second so the gate is
             // not hit twice.
-            jsscript.ReverseDirection();
+            waypointMover.ReverseDirection();
             
             r2b2.GetComponent<CircleCollider2D>().enabled = false;
 
@@ -574,10 +574,10 @@ public class ConstantForceHexagon : MonoBehaviour {
 
     IEnumerator purple(float time) {
 
-        jsscript.slowDownTime("back");
+        waypointMover.slowDownTime("back");
         yield return new WaitForSeconds(time);
         JoltzSoundTrack.GetComponent<AudioSource>().pitch = 1f;
-        jsscript.normalTime("forward");
+        waypointMover.normalTime("forward");
     }
 
     IEnumerator green(float time) {

@@ -39,7 +39,7 @@ public class ConstantForceLine : MonoBehaviour
     public int boltCounter;
     public GameObject activeSpikes;
     public int laps;
-    WaypointMover jsscript;
+    WaypointMover waypointMover;
     private bool inside;
     private bool outside;
     public float jumpforceY;
@@ -141,7 +141,7 @@ public class ConstantForceLine : MonoBehaviour
        inside = false;
       // The WaypointMover on this object drives the ball around the track. It stays disabled until
       // gamestart, so the ball does not move during the intro.
-      jsscript = this.gameObject.GetComponent<WaypointMover>();
+      waypointMover = this.gameObject.GetComponent<WaypointMover>();
        
        // set the colour of the ball
        ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
@@ -164,7 +164,7 @@ public class ConstantForceLine : MonoBehaviour
        
         // give starter points
         score = 0;
-        jsscript.enabled = false;
+        waypointMover.enabled = false;
         // get anim
        glowside1anim = glowside.GetComponent<Animator>();
        glowside2anim = glowside1.GetComponent<Animator>();
@@ -181,7 +181,7 @@ public class ConstantForceLine : MonoBehaviour
             backgroundmusic.Stop();
             // The round only becomes playable 0.4 s after the intro ends, which gives the UI time
             // to appear before taps count.
-            StartCoroutine(FinsihingIntro());
+            StartCoroutine(FinishingIntro());
             gameoverCanvas.SetActive(true);
             cirlceCanvas.SetActive(true);
             //show score
@@ -195,7 +195,7 @@ public class ConstantForceLine : MonoBehaviour
         if (gamestart)
         {
             //show score
-            jsscript.enabled = true;
+            waypointMover.enabled = true;
             r2b2.GetComponent<TrailRenderer>().material = ballTexture;
             ScoreText.text = string.Empty + score;
         }
@@ -241,7 +241,7 @@ public class ConstantForceLine : MonoBehaviour
 
             outside = false;
             inside = true;
-            jsscript.changeTheWaypoints(string.Empty);
+            waypointMover.changeTheWaypoints(string.Empty);
             // The offset is measured from this object's position, not the ball's. The size and
             // direction of the offset come from OnTriggerStay2D.
             r2b2.transform.position = new Vector2(transform.position.x + jumpforceX, transform.position.y + jumpforceY);
@@ -256,7 +256,7 @@ public class ConstantForceLine : MonoBehaviour
             r2b2.transform.position = new Vector2(transform.position.x - jumpforceX, transform.position.y - jumpforceY);
             outside = true;
             inside = false;
-            jsscript.changeTheWaypointsBack("back");
+            waypointMover.changeTheWaypointsBack("back");
         }
     }
     /// <summary>
@@ -280,7 +280,7 @@ public class ConstantForceLine : MonoBehaviour
         }
     }
 
-    IEnumerator FinsihingIntro()
+    IEnumerator FinishingIntro()
     {
         yield return new WaitForSeconds(.4f);
         gamestart = true;
@@ -351,7 +351,7 @@ public class ConstantForceLine : MonoBehaviour
             // increase waypoints
             if (score < 9)
             {
-                jsscript.LapIncrease("New Lap");
+                waypointMover.LapIncrease("New Lap");
             }
            
             // increase score
@@ -382,7 +382,7 @@ public class ConstantForceLine : MonoBehaviour
             StartCoroutine(RemoveCollider(3f));
 
             // increase waypoints
-            jsscript.LapIncrease("New Lap");          
+            waypointMover.LapIncrease("New Lap");          
         }
 
         
@@ -396,7 +396,7 @@ public class ConstantForceLine : MonoBehaviour
             glowside4anim.Play("glow", -1, 0f);
             colourshitnew = colourshitnew + 1;
             yellowhit = yellowhit + 1;
-            jsscript.ReverseDirection();
+            waypointMover.ReverseDirection();
             r2b2.GetComponent<CircleCollider2D>().enabled = false;
             StartCoroutine(yellow(0.5f));
         }
@@ -486,10 +486,10 @@ public class ConstantForceLine : MonoBehaviour
     {
         // Time is slowed before the wait and restored after it, so the slow-motion effect lasts
         // for the given number of seconds.
-        jsscript.slowDownTime("back");
+        waypointMover.slowDownTime("back");
         yield return new WaitForSeconds(time);
         JoltzSoundTrack.GetComponent<AudioSource>().pitch = 1f;
-        jsscript.normalTime("forward");
+        waypointMover.normalTime("forward");
     }
 
     IEnumerator green(float time)

@@ -197,7 +197,7 @@ public class constantForceScript : MonoBehaviour
             cirlceCanvas.SetActive(true);
             // This runs every frame while the intro flag is set, so a new coroutine starts each
             // frame until that flag is cleared elsewhere.
-            StartCoroutine(FinsihingIntro());
+            StartCoroutine(FinishingIntro());
             // The ball sits on a circle around the start position: the angle drives it around and
             // Radius picks the track, 6.2 outer or 5.7 inner.
             Vector2 offset = new Vector2(Mathf.Sin(_angle), Mathf.Cos(_angle)) * Radius;
@@ -297,7 +297,7 @@ public class constantForceScript : MonoBehaviour
 
 
 
-    IEnumerator FinsihingIntro()
+    IEnumerator FinishingIntro()
     {
         yield return new WaitForSeconds(0.4f);
 

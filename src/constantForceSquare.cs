@@ -40,7 +40,7 @@ public class constantForceSquare : MonoBehaviour
 	public int boltCounter = 0;
 	public GameObject activeSpikes;
 	public int laps;
-	WaypointMover jsscript;
+	WaypointMover waypointMover;
 	bool inside = false,outside=false;
 	public float jumpforceY = 4;
 	public float jumpforceX = 4;
@@ -103,7 +103,7 @@ public class constantForceSquare : MonoBehaviour
 		outside = true;
 		inside = false;
 		// The waypoint mover stays disabled until gamestart.
-		jsscript = (WaypointMover)gameObject.GetComponent("WaypointMover");
+		waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
 		ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
 		ScoreText.material = ballTexture;
 		ballColor = r2b2.GetComponent<SpriteRenderer>().material.name;
@@ -115,7 +115,7 @@ public class constantForceSquare : MonoBehaviour
 
 		middleOfTheCircle = new Vector2(0f, -0f);
 		score = 0;
-		jsscript.enabled = false;
+		waypointMover.enabled = false;
 
 		glowside1anim = glowside.GetComponent<Animator>();
 		glowside2anim = glowside1.GetComponent<Animator>();
@@ -132,7 +132,7 @@ public class constantForceSquare : MonoBehaviour
         if (startbutton.GetComponent<startthelevel>().gameintro == true)
         {
 			backgroundmusic.Stop();
-			StartCoroutine(FinsihingIntro());
+			StartCoroutine(FinishingIntro());
 			gameoverCanvas.SetActive(true);
 			cirlceCanvas.SetActive(true);
 
@@ -149,7 +149,7 @@ public class constantForceSquare : MonoBehaviour
 		if (gamestart==true)
         {
 			StartCoroutine(preventspamming());
-			jsscript.enabled = true;
+			waypointMover.enabled = true;
 			r2b2.GetComponent<TrailRenderer>().material = ballTexture;
 			ScoreText.text = "" + score;
 		
@@ -200,7 +200,7 @@ public class constantForceSquare : MonoBehaviour
 
 			outside = false;
 			inside = true;
-			jsscript.changeTheWaypoints("clockwise");
+			waypointMover.changeTheWaypoints("clockwise");
 			// The offset comes from OnTriggerStay2D, based on the side the ball is on. It is
 			// applied from this object's position, not the ball's.
 			r2b2.transform.position = new Vector2(transform.position.x + jumpforceX, transform.position.y + jumpforceY);
@@ -216,11 +216,11 @@ public class constantForceSquare : MonoBehaviour
 			r2b2.transform.position = new Vector2(transform.position.x - jumpforceX, transform.position.y - jumpforceY);
 			outside = true;
 			inside = false;
-			jsscript.changeTheWaypointsBack("back");
+			waypointMover.changeTheWaypointsBack("back");
 
 		}
 	}
-	IEnumerator FinsihingIntro()
+	IEnumerator FinishingIntro()
     {
 		// The 0.4-second wait lets the intro finish before input and camera follow begin.
 		yield return new WaitForSeconds(0.4f);
@@ -355,7 +355,7 @@ public class constantForceSquare : MonoBehaviour
 			// 5.
 			if (score < 6)
 			{
-				jsscript.LapIncrease("New Lap");
+				waypointMover.LapIncrease("New Lap");
 			}
 
 
@@ -396,7 +396,7 @@ public class constantForceSquare : MonoBehaviour
 		yellowhit = yellowhit + 1;
 			// Yellow reverses travel direction. The collider is off for 0.5 seconds so the
 			// reversal fires once.
-			jsscript.ReverseDirection();
+			waypointMover.ReverseDirection();
 
 			r2b2.GetComponent<CircleCollider2D>().enabled = false;
 			StartCoroutine(yellow(0.5f));
@@ -508,11 +508,11 @@ public class constantForceSquare : MonoBehaviour
 	}
 	IEnumerator purple(float time)
 	{
-		jsscript.slowDownTime("back");
+		waypointMover.slowDownTime("back");
 		 yield return new WaitForSeconds(time);
 
 		JoltzSoundTrack.GetComponent<AudioSource>().pitch = 1f;
-		jsscript.normalTime("forward");
+		waypointMover.normalTime("forward");
 	}
 	/// <summary>
 	/// This also counts a colour hit, so only a green gate calls it.

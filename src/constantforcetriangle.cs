@@ -89,7 +89,7 @@ public class constantforcetriangle : MonoBehaviour
 
     public int laps;
 
-    WaypointMover jsscript;
+    WaypointMover waypointMover;
 
 
     bool inside;
@@ -238,8 +238,8 @@ public class constantforcetriangle : MonoBehaviour
         PlayerPrefs.SetInt("TriangleGamesPlayed", GamesPlayedNew);
         BestScore = PlayerPrefs.GetInt("TriangleBest");
         TotalScore = PlayerPrefs.GetInt("TriangleTotal");
-        float castInputAxis = UnityEngine.Input.GetAxis("Horizontal");
-        jumpDirection.x = castInputAxis;
+        float horizontal = Input.GetAxis("Horizontal");
+        jumpDirection.x = horizontal;
 
 
 
@@ -247,7 +247,7 @@ public class constantforcetriangle : MonoBehaviour
         inside = false;
         // The mover stays disabled until the intro finishes and Update turns it on after
         // gamestart.
-        jsscript = (WaypointMover)gameObject.GetComponent("WaypointMover");
+        waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
 
 
         ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
@@ -267,7 +267,7 @@ public class constantforcetriangle : MonoBehaviour
         // instantiated.
         middleOfTheCircle = new Vector2(0f, -0f);
         score = 0;
-        jsscript.enabled = false;
+        waypointMover.enabled = false;
         glowside1anim = glowside.GetComponent<Animator>();
         glowside2anim = glowside1.GetComponent<Animator>();
         glowside3anim = glowside2.GetComponent<Animator>();
@@ -280,13 +280,13 @@ public class constantforcetriangle : MonoBehaviour
     void Update()
 
     {
-        // While the intro flag stays true this starts a new FinsihingIntro coroutine every frame,
+        // While the intro flag stays true this starts a new FinishingIntro coroutine every frame,
         // and colorTimer only advances in this branch.
         if (startbutton.GetComponent<startthelevel>().gameintro==true)
         {
             backgroundmusic.Stop();
 
-            StartCoroutine(FinsihingIntro());
+            StartCoroutine(FinishingIntro());
             gameoverCanvas.SetActive(true);
             cirlceCanvas.SetActive(true);
             r2b2.GetComponent<TrailRenderer>().material = ballTexture;
@@ -300,7 +300,7 @@ public class constantforcetriangle : MonoBehaviour
             // This runs every frame once the game starts, so a new preventspamming coroutine is
             // started each frame; clicks stay blocked for the first half second after start.
             StartCoroutine(preventspamming());
-            jsscript.enabled = true;
+            waypointMover.enabled = true;
             r2b2.GetComponent<TrailRenderer>().material = ballTexture;
             ScoreText.text = "" + score;
         }
@@ -353,7 +353,7 @@ public class constantforcetriangle : MonoBehaviour
             outside = false;
             inside = true;
 
-            jsscript.changeTheWaypoints("");
+            waypointMover.changeTheWaypoints("");
             // The jump offset comes from whichever side trigger the ball is currently in. For
             // example, on a "left" side the ball moves 0.5 to the right.
             r2b2.transform.position = new Vector2(transform.position.x + jumpforceX, transform.position.y + jumpforceY);
@@ -369,7 +369,7 @@ public class constantforcetriangle : MonoBehaviour
             outside = true;
             inside = false;
 
-            jsscript.changeTheWaypointsBack("back");
+            waypointMover.changeTheWaypointsBack("back");
         }
     }
 
@@ -377,7 +377,7 @@ public class constantforcetriangle : MonoBehaviour
     /// The 0.4 second delay lets the intro play out before input and the camera controller become
     /// active.
     /// </summary>
-    IEnumerator FinsihingIntro()
+    IEnumerator FinishingIntro()
     {
         yield return new WaitForSeconds(0.4f);
         gamestart = true;
@@ -471,7 +471,7 @@ public class constantforcetriangle : MonoBehaviour
             // The track only speeds up on each of the first six laps.
             if (score < 6)
             {
-                jsscript.LapIncrease("New Lap");
+                waypointMover.LapIncrease("New Lap");
             }
 
             score = score + 1;
@@ -501,7 +501,7 @@ public class constantforcetriangle : MonoBehaviour
 
             // A yellow hit reverses the direction of travel. The collider is re-enabled half a
             // second later by yellow().
-            jsscript.ReverseDirection();
+            waypointMover.ReverseDirection();
             r2b2.GetComponent<CircleCollider2D>().enabled = false;
             StartCoroutine(yellow(.5f));
         }
@@ -590,10 +590,10 @@ public class constantforcetriangle : MonoBehaviour
     }
     IEnumerator purple(float time)
     {
-        jsscript.slowDownTime("back");
+        waypointMover.slowDownTime("back");
         yield return new WaitForSeconds(time);
         JoltzSoundTrack.GetComponent<AudioSource>().pitch = 1f;
-        jsscript.normalTime("forward");
+        waypointMover.normalTime("forward");
     }
     /// <summary>
     /// Green counters are also bumped here, so only a green gate starts it.

@@ -28,7 +28,7 @@ public class startthelevel : MonoBehaviour
         btn.onClick.AddListener(OnClick);
         // WaitForSeconds uses scaled time, so the 0.025 second delay only elapses while
         // Time.timeScale is above zero.
-        StartCoroutine(green(0.025f));
+        StartCoroutine(RetryAfter(0.025f));
     }
    
     void Update()
@@ -46,7 +46,7 @@ public class startthelevel : MonoBehaviour
         mainmenu.SetActive(false);
     }
 
-    IEnumerator green(float time)
+    IEnumerator RetryAfter(float time)
     {
         yield return new WaitForSeconds(time);
 
