@@ -144,7 +144,7 @@ void Start()
 			inside = false;
 
 
-		waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
+		waypointMover = gameObject.GetComponent<WaypointMover>();
 
 
 

@@ -130,7 +130,7 @@ public class ConstantForceDiamond : MonoBehaviour
         jumpDirection.x = horizontalInput;
         outside = true;
         inside = false;
-        waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
+        waypointMover = gameObject.GetComponent<WaypointMover>();
         ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
         ScoreText.material = ballTexture;
         ballColor = r2b2.GetComponent<SpriteRenderer>().material.name;

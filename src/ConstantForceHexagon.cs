@@ -178,7 +178,7 @@ public class ConstantForceHexagon : MonoBehaviour {
 
         // The movement script stays disabled until gamestart so the ball does not move during the
         // intro.
-        waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
+        waypointMover = gameObject.GetComponent<WaypointMover>();
 
         ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
         ScoreText.material = ballTexture;
@@ -427,7 +427,7 @@ public class ConstantForceHexagon : MonoBehaviour {
 
             // Random.Range with ints excludes the upper bound, so this picks index 0 to 4 and
             // level1 must hold at least five prefabs from Resources/hexagon.
-            SpikeList.Add(Instantiate(level1[Random.Range(0, 5)], new Vector2(0, 0), Quaternion.identity) as GameObject);
+            SpikeList.Add(Instantiate(level1[Random.Range(0, 5)], new Vector2(0, 0), Quaternion.identity));
 
             // Only the newest spike layout is kept: once a second one exists, the older one is
             // destroyed, so the list never holds more than one after this block.

@@ -418,7 +418,7 @@ public class constantForceScript : MonoBehaviour
 
             // Random.Range with ints excludes the upper bound, so this picks index 0 to 4; the
             // "sphere" resources must hold at least five prefabs.
-            SpikeList.Add(Instantiate(level1[Random.Range(0, 5)], middleOfTheCircle, Quaternion.identity) as GameObject);
+            SpikeList.Add(Instantiate(level1[Random.Range(0, 5)], middleOfTheCircle, Quaternion.identity));
 
             // Only the newest gate set is kept: once a second one exists the older one is
             // destroyed, so the list never holds more than one after this block.

@@ -103,7 +103,7 @@ public class constantForceSquare : MonoBehaviour
 		outside = true;
 		inside = false;
 		// The waypoint mover stays disabled until gamestart.
-		waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
+		waypointMover = gameObject.GetComponent<WaypointMover>();
 		ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
 		ScoreText.material = ballTexture;
 		ballColor = r2b2.GetComponent<SpriteRenderer>().material.name;

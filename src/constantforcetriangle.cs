@@ -247,7 +247,7 @@ public class constantforcetriangle : MonoBehaviour
         inside = false;
         // The mover stays disabled until the intro finishes and Update turns it on after
         // gamestart.
-        waypointMover = (WaypointMover)gameObject.GetComponent("WaypointMover");
+        waypointMover = gameObject.GetComponent<WaypointMover>();
 
 
         ballTexture = r2b2.GetComponent<SpriteRenderer>().material;
