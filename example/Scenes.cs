@@ -71,7 +71,7 @@ public static class Scenes
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0, 0, -10);
         ((Behaviour)camera.GetComponent(cameras[level].Name)).enabled = false;
-        Component player = Make("r2b2", players[level], typeof(ShakeScript), typeof(TouchingBall), typeof(SpriteRenderer), typeof(TrailRenderer), typeof(CircleCollider2D), typeof(Rigidbody2D));
+        Component player = Make("r2b2", players[level], typeof(TouchingBall), typeof(SpriteRenderer), typeof(TrailRenderer), typeof(CircleCollider2D), typeof(Rigidbody2D));
         GameObject ball = player.gameObject;
         ball.GetComponent<SpriteRenderer>().material = Resources.LoadAll<Material>("circle")[0];
         if (corners[level] > 0)

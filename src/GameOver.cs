@@ -47,7 +47,6 @@ public class GameOver : MonoBehaviour {
     // Update is called once per frame
     public void Update()
     {
-        ShakeScript shake = Player.GetComponent<ShakeScript>();
         // The spikes are looked up every frame by tag, since the spawned layout can change; null
         // means none exists.
         Spikes = GameObject.FindGameObjectWithTag("object");

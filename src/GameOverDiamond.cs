@@ -40,7 +40,6 @@ public class GameOverDiamond : MonoBehaviour {
     // Update is called once per frame
     public void Update () {
 
-      ShakeScript script = Player.GetComponent<ShakeScript>();
 
 
         //if you get hit pause game!

@@ -40,7 +40,6 @@ public class GameOverLine : MonoBehaviour {
     // Update is called once per frame
     public void Update () {
 
-      ShakeScript script = Player.GetComponent<ShakeScript>();
 
         //if you get hit pause game!
         Spikes = GameObject.FindGameObjectWithTag("object");

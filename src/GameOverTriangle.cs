@@ -39,7 +39,6 @@ public class GameOverTriangle : MonoBehaviour {
     // Update is called once per frame
     public void Update () {
 
-      ShakeScript script = Player.GetComponent<ShakeScript>();
 
 
         //if you get hit pause game!
