@@ -159,7 +159,7 @@ void Start()
 
 			level1 = Resources.LoadAll<GameObject> ("curve") ;
 
-			middleOfTheCircle = new Vector2 (0f, -0f);
+			middleOfTheCircle = new Vector2 (0f, 0f);
 			score = 0;
 			waypointMover.enabled = false;
 

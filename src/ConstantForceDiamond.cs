@@ -117,15 +117,15 @@ public class ConstantForceDiamond : MonoBehaviour
         purplehittotal = PlayerPrefs.GetInt("purplehittotal");
         yellowhittotal = PlayerPrefs.GetInt("yellowhittotal");
         highestscoreever = PlayerPrefs.GetInt("highestscoreever");
-        GamesPlayed = (PlayerPrefs.GetInt("DiamondGamesPlayed"));
+        GamesPlayed = PlayerPrefs.GetInt("DiamondGamesPlayed");
         // The play count is raised and saved when the level loads, not when a run ends. GameOver
         // uses the loaded, pre-increment value, so an ad can show on the 1st, 4th, 7th game and so
         // on (GamesPlayed 0, 3, 6).
         GamesPlayedNew = GamesPlayed + 1;
         highestscoreever = PlayerPrefs.GetInt("highestscoreever");
         PlayerPrefs.SetInt("DiamondGamesPlayed", GamesPlayedNew);
-        BestScore = (PlayerPrefs.GetInt("DiamondBest"));
-        TotalScore = (PlayerPrefs.GetInt("DiamondTotal"));
+        BestScore = PlayerPrefs.GetInt("DiamondBest");
+        TotalScore = PlayerPrefs.GetInt("DiamondTotal");
         float horizontalInput = Input.GetAxis("Horizontal");
         jumpDirection.x = horizontalInput;
         outside = true;
@@ -139,7 +139,7 @@ public class ConstantForceDiamond : MonoBehaviour
         SpikeList = new List<GameObject>();
         level1 = Resources.LoadAll<GameObject>("diamond");
         // The centre is fixed at the world origin; spike layouts are also spawned at (0, 0).
-        middleOfTheCircle = new Vector2(0, -0);
+        middleOfTheCircle = new Vector2(0, 0);
         score = 0;
         waypointMover.enabled = false;
         glowside1anim = glowside.GetComponent<Animator>();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Tapdaq;
+using MoreMountains.NiceVibrations;
 /// <summary>
 /// Drives one run on the hexagon track: lane jumps, gate collisions, shields, scoring, and saving
 /// stats to PlayerPrefs when the run ends.
@@ -189,7 +190,7 @@ public class ConstantForceHexagon : MonoBehaviour {
 
         SpikeList = new List<GameObject>(); 
         level1 = Resources.LoadAll<GameObject>("hexagon");
-        middleOfTheCircle = new Vector2(0, -0);
+        middleOfTheCircle = new Vector2(0, 0);
         score = 0;
 
         waypointMover.enabled = false;
@@ -270,7 +271,7 @@ public class ConstantForceHexagon : MonoBehaviour {
          
                 maincamera.GetComponent<CompleteCameraController>().shake = true;
 
-                MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.LightImpact);
+                MMVibrationManager.Haptic(HapticTypes.LightImpact);
 
                 totaljumps = totaljumps + 1;
                 outside = false;
@@ -287,7 +288,7 @@ public class ConstantForceHexagon : MonoBehaviour {
            
                 maincamera.GetComponent<CompleteCameraController>().shake = true;
 
-                MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.LightImpact);
+                MMVibrationManager.Haptic(HapticTypes.LightImpact);
 
                 totaljumps = totaljumps + 1;
                 r2b2.transform.position = new Vector2(transform.position.x - jumpforceX, transform.position.y - jumpforceY);
@@ -366,7 +367,7 @@ public class ConstantForceHexagon : MonoBehaviour {
             // third, so icons fill and empty in the same order.
             if (boltCounter == 0) {
                 audiohit.Play();
-                MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.HeavyImpact);
+                MMVibrationManager.Haptic(HapticTypes.HeavyImpact);
                 r2b2.GetComponent<TrailRenderer>().enabled = false;
                 r2b2.GetComponent<SpriteRenderer>().enabled = false;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
@@ -376,7 +377,7 @@ public class ConstantForceHexagon : MonoBehaviour {
             } else if (boltCounter == 1) {
 
                 audiohit.Play();
-                MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.MediumImpact);
+                MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[2].GetComponent<SpriteRenderer>().material = boltOff;
                 // The collider is turned off briefly so the same gate cannot hit again while the
                 // ball is still overlapping it; yellow() turns it back on after the delay.
@@ -388,7 +389,7 @@ public class ConstantForceHexagon : MonoBehaviour {
             } else if (boltCounter == 2) {
 
                 audiohit.Play();
-                MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.MediumImpact);
+                MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[1].GetComponent<SpriteRenderer>().material = boltOff;
                 r2b2.GetComponent<CircleCollider2D>().enabled = false;
                 StartCoroutine(yellow(.5f));
@@ -397,9 +398,9 @@ public class ConstantForceHexagon : MonoBehaviour {
             } else if (boltCounter == 3) {
 
                 audiohit.Play();
-                MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.MediumImpact);
+                MMVibrationManager.Haptic(HapticTypes.MediumImpact);
                 bolt[0].GetComponent<SpriteRenderer>().material = boltOff;
-                r2b2.GetComponent<CircleCollider2D>().enabled = false; ;
+                r2b2.GetComponent<CircleCollider2D>().enabled = false;
                 StartCoroutine(yellow(.5f));
                 boltCounter = 2;
             }
@@ -447,7 +448,7 @@ public class ConstantForceHexagon : MonoBehaviour {
         {
                         
             audioyellow.Play();
-            MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.Success);
+            MMVibrationManager.Haptic(HapticTypes.Success);
 
             glowside1anim.Play("glow", -1, 0f);
             glowside2anim.Play("glow", -1, 0f);
@@ -470,7 +471,7 @@ public class ConstantForceHexagon : MonoBehaviour {
 
             audioblue.Play();
             StartCoroutine(blue(.5f));
-            MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.Success);
+            MMVibrationManager.Haptic(HapticTypes.Success);
 
             glowside1anim.Play("glow", -1, 0f);
             glowside2anim.Play("glow", -1, 0f);
@@ -498,7 +499,7 @@ public class ConstantForceHexagon : MonoBehaviour {
             // normal time after one second.
             JoltzSoundTrack.GetComponent<AudioSource>().pitch = .7f;
 
-            MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.Success);
+            MMVibrationManager.Haptic(HapticTypes.Success);
 
             glowside1anim.Play("glow", -1, 0f);
             glowside2anim.Play("glow", -1, 0f);
@@ -515,7 +516,7 @@ public class ConstantForceHexagon : MonoBehaviour {
 
           
             audiogreen.Play();
-            MoreMountains.NiceVibrations.MMVibrationManager.Haptic(MoreMountains.NiceVibrations.HapticTypes.Success);
+            MMVibrationManager.Haptic(HapticTypes.Success);
 
             glowside1anim.Play("glow", -1, 0f);
             glowside2anim.Play("glow", -1, 0f);

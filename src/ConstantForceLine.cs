@@ -160,7 +160,7 @@ public class ConstantForceLine : MonoBehaviour
        // Each lap spawns from indices 0 to 4 of this array, so the "Line" folder must hold at
        // least five prefabs.
        level1 = Resources.LoadAll<GameObject>("Line");
-       middleOfTheCircle = new Vector2(0,-0);
+       middleOfTheCircle = new Vector2(0,0);
        
         // give starter points
         score = 0;

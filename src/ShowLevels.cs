@@ -11,8 +11,8 @@ public class ShowLevels : MonoBehaviour
 {
     public GameObject levelselection;
     public GameObject hideMenu;
-    public UnityEngine.GameObject ClearStats;
-    public UnityEngine.GameObject ClearStore;
+    public GameObject ClearStats;
+    public GameObject ClearStore;
     private Animator anim;
     private Animator buttonanim;
     private bool isOnLevelSelect;

@@ -2,10 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.UI;
 using MoreMountains.NiceVibrations;
-using UnityEngine.SceneManagement;
 
 public class constantForceScript : MonoBehaviour
 {

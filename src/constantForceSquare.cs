@@ -113,7 +113,7 @@ public class constantForceSquare : MonoBehaviour
 
 		level1 = Resources.LoadAll<GameObject>("square");
 
-		middleOfTheCircle = new Vector2(0f, -0f);
+		middleOfTheCircle = new Vector2(0f, 0f);
 		score = 0;
 		waypointMover.enabled = false;
 
@@ -569,7 +569,7 @@ public class constantForceSquare : MonoBehaviour
 
 
 		PlayerPrefs.SetInt("myjoltz", newjoltz);
-		PlayerPrefs.SetInt("colourshit", (colourshit + colourshitnew));
+		PlayerPrefs.SetInt("colourshit", colourshit + colourshitnew);
 		PlayerPrefs.SetInt("totaljumps", totaljumps);
 		 // TotalScore was read in Start, so this adds the run's score to the total from before the
 		 // run.

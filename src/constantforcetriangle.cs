@@ -259,13 +259,13 @@ public class constantforcetriangle : MonoBehaviour
         balls = Resources.LoadAll<Material>("BallMaterials");
         
         circleColor= Resources.LoadAll<Material>("circle");
-        SpikeList = new List<GameObject> { };
+        SpikeList = new List<GameObject>();
         level1 = Resources.LoadAll<GameObject>("triangle");
 
 
         // The track centre is fixed at the origin, which is also where each new spike layout is
         // instantiated.
-        middleOfTheCircle = new Vector2(0f, -0f);
+        middleOfTheCircle = new Vector2(0f, 0f);
         score = 0;
         waypointMover.enabled = false;
         glowside1anim = glowside.GetComponent<Animator>();

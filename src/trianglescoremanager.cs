@@ -54,7 +54,7 @@ public class trianglescoremanager : MonoBehaviour
             {
                 TriangleGamesPlayed = PlayerPrefs.GetInt("TriangleGamesPlayed");
                 // Divides by zero and throws if the key holds 0. Truncates: 10 over 3 gives 3.
-                TriangleAverageInt = (TriangleTotalInt / TriangleGamesPlayed);
+                TriangleAverageInt = TriangleTotalInt / TriangleGamesPlayed;
                 TriangleAverage.text = "Avg:" + TriangleAverageInt;
 
 
