@@ -79,7 +79,7 @@ public static class Scenes
             WaypointMover mover = ball.AddComponent<WaypointMover>();
             mover.outsideWaypoints = Loop("outside", level, 6.2f, 0f);
             // The line's lanes lie side by side; the other tracks' inside lane is a smaller loop.
-            mover.insideWaypoints = level == 5 ? Loop("inside", level, 6.2f, 0.65f) : Loop("inside", level, 5.7f, 0f);
+            mover.insideWaypoints = Levels[level] == "line" ? Loop("inside", level, 6.2f, 0.65f) : Loop("inside", level, 5.7f, 0f);
             ball.transform.position = mover.outsideWaypoints[0].position;
         }
         GameObject[] bolts = new GameObject[3];
@@ -89,7 +89,7 @@ public static class Scenes
         }
         Set(player, "bolt", bolts);
         Make("activeSpikes", typeof(SpriteRenderer)).gameObject.tag = "object";
-        if (level == 5)
+        if (Levels[level] == "line")
         {
             Make("startgameobject", typeof(BoxCollider2D));
         }
