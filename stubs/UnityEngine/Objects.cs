@@ -163,11 +163,6 @@ namespace UnityEngine
         {
             return gameObject.GetComponent<T>();
         }
-
-        public Component GetComponent(string type)
-        {
-            return gameObject.GetComponent(type);
-        }
     }
 
     /// <summary>Position and rotation in world space; the scenes here have no parent objects, so
